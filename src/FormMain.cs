@@ -1472,7 +1472,7 @@ namespace FMReaderRO
                     EndLoading();
 
                     var sf = new SaveFileDialog();
-                    if (f.ReceiptType == FormEJ.Types.technical)
+                    if (f.ReceiptType == FormEJ.RecType.Fiscal)
                     {
                         sf.Title = Translator.Tr("EJ file name (.JE)");
                         sf.Filter = "JE | *.JE";
