@@ -59,8 +59,8 @@ namespace FMReaderRO
         SHA256Managed Sha = new SHA256Managed();
 
         /// <summary>
-        /// Command-line options have the form "-name=value". An argument without '=' or with a bad
-        /// value is skipped by the inner catch. Settings changed here last for the session and are
+        /// Command-line options have the form "-name=value"; -noui takes no value. An argument with
+        /// a bad value is skipped by the inner catch. Settings changed here last for the session and are
         /// saved on close.
         /// </summary>
         public FormMain(string[] args)
@@ -86,7 +86,7 @@ namespace FMReaderRO
                         try
                         {
                             string[] s = args[i].Split(new char[] { '=' }, 2);
-                            string str = s[0], data = s[1];
+                            string str = s[0], data = s.Length > 1 ? s[1] : "";
 
                             switch (str)
                             {
