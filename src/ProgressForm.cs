@@ -157,7 +157,7 @@ namespace FMReaderRO
                     if (!string.IsNullOrEmpty(Msg2)) label2.Text = Msg2 + " " + ProgressForm.Step;
                     Thread.Sleep(50);
                 }
-                Close(); try { Dispose(); } catch { }
+                Close();
             });
             th.Start();
         }

@@ -25,6 +25,8 @@ namespace FMReaderRO.Tests
             var thread = new Thread(() =>
             {
                 var queue = new Queue<Func<Form, bool>>(steps);
+                // Mono ties a timer to the message queue of its thread, made with the first handle.
+                var anchor = new Control().Handle;
                 var timer = new System.Windows.Forms.Timer() { Interval = 300 };
                 timer.Tick += (s, e) =>
                 {
