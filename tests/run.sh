@@ -11,4 +11,13 @@ dotnet build tests/FMReaderRO.Tests/FMReaderRO.Tests.csproj -nologo -v q
 bash stubs/serial/build.sh
 NUGET=$(dotnet nuget locals global-packages --list | sed 's/^[^:]*: *//')
 cd tests/FMReaderRO.Tests/bin/Debug/net48
-LD_PRELOAD=$OLDPWD/stubs/serial/ptyioctl.so xvfb-run -a mono "$NUGET/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe" FMReaderRO.Tests.dll -noappdomain
+# Mono's libgdiplus now and then aborts the process when windows paint on several threads (the
+# progress window does); a run that dies by a signal is run once more.
+for try in 1 2; do
+    set +e
+    LD_PRELOAD=$OLDPWD/stubs/serial/ptyioctl.so xvfb-run -a mono "$NUGET/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe" FMReaderRO.Tests.dll -noappdomain
+    rc=$?
+    set -e
+    [ $rc -lt 128 ] && break
+done
+exit $rc

@@ -98,7 +98,7 @@ namespace FMReaderRO.Tests
     /// </summary>
     class Device : IDisposable
     {
-        public const string Serial = "/dev/ttyUSB7";
+        public const string Serial = "/dev/ttyUSB9";
         static int nextPort = 47100;
         public int Port;
         List<Process> procs = new List<Process>();
