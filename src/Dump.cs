@@ -27,6 +27,8 @@ namespace FMReaderRO
         /// </summary>
         public static int SymbolsPerRow = 48;
 
+        static readonly string[] Groups = { "VAT group A", "VAT group B", "VAT group C", "VAT group D", "VAT group E", "Alte tax" };
+
         static DumpItem I(string name, int len, ContType type)
         {
             return new DumpItem(name, len, type);
@@ -91,11 +93,11 @@ namespace FMReaderRO
                 I("Decimal point", 1, ContType.HEX),
                 I("Date", 6, ContType.DATE)
             };
-            foreach (var g in new[] { "VAT group A", "VAT group B", "VAT group C", "VAT group D", "VAT group E", "Alte tax" })
+            foreach (var g in Groups)
                 items.Add(I("Daily turnover " + g, 4, ContType.AMOUNT));
             items.Add(I("Daily VAT amount VAT group E", 4, ContType.AMOUNT));
             items.Add(I("Daily VAT amount Alte tax", 4, ContType.AMOUNT));
-            foreach (var g in new[] { "VAT group A", "VAT group B", "VAT group C", "VAT group D", "VAT group E", "Alte tax" })
+            foreach (var g in Groups)
                 items.Add(I("Daily customer turnover " + g, 4, ContType.AMOUNT));
             items.Add(I("Daily receipts count", 2, ContType.NUMBER));
             items.Add(I("Daily customer receipt counter", 2, ContType.NUMBER));

@@ -1,5 +1,4 @@
 using System;
-using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using FMReaderRO.Properties;
@@ -12,22 +11,12 @@ namespace FMReaderRO
     /// </summary>
     public class FormLanguage : Form
     {
-        private IContainer components = null;
         private Button butEnglish;
         private Button butRomanian;
 
         public FormLanguage()
         {
             InitializeComponent();
-        }
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && (components != null))
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
         }
 
         private void InitializeComponent()
@@ -43,7 +32,7 @@ namespace FMReaderRO
             this.butEnglish.Size = new Size(120, 30);
             this.butEnglish.TabIndex = 0;
             this.butEnglish.Text = "English";
-            this.butEnglish.Click += new EventHandler(this.butEnglish_Click);
+            this.butEnglish.Click += new EventHandler(this.but_Click);
             // 
             // butRomanian
             // 
@@ -52,7 +41,7 @@ namespace FMReaderRO
             this.butRomanian.Size = new Size(120, 30);
             this.butRomanian.TabIndex = 1;
             this.butRomanian.Text = "Romana";
-            this.butRomanian.Click += new EventHandler(this.butRomanian_Click);
+            this.butRomanian.Click += new EventHandler(this.but_Click);
             // 
             // FormLanguage
             // 
@@ -70,15 +59,9 @@ namespace FMReaderRO
             this.ResumeLayout(false);
         }
 
-        private void butEnglish_Click(object sender, EventArgs e)
+        private void but_Click(object sender, EventArgs e)
         {
-            Settings.Default.Translate = false;
-            Close();
-        }
-
-        private void butRomanian_Click(object sender, EventArgs e)
-        {
-            Settings.Default.Translate = true;
+            Settings.Default.Translate = sender == butRomanian;
             Close();
         }
     }

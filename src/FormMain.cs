@@ -60,8 +60,8 @@ namespace FMReaderRO
 
         /// <summary>
         /// Command-line options have the form "-name=value"; -noui takes no value. An argument with
-        /// a bad value is skipped by the inner catch. Settings changed here last for the session and are
-        /// saved on close.
+        /// a bad value is skipped by the inner catch. Settings changed here last for the session
+        /// and are saved on close.
         /// </summary>
         public FormMain(string[] args)
         {

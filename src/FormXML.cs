@@ -1,5 +1,4 @@
 using System;
-using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using FMReaderRO.Properties;
@@ -11,7 +10,6 @@ namespace FMReaderRO
     /// </summary>
     public class FormXML : Form
     {
-        private IContainer components = null;
         private RadioButton rbMonth;
         private Label lblYear;
         private NumericUpDown nudYear;
@@ -32,15 +30,6 @@ namespace FMReaderRO
             nudMonth.Value = DateTime.Now.Month;
             rbMonth.Checked = true;
             init();
-        }
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && (components != null))
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
         }
 
         private void InitializeComponent()

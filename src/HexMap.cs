@@ -10,11 +10,6 @@ namespace FMReaderRO
     {
         public List<HexRow> List { get; private set; }
 
-        public HexMap()
-        {
-            List = new List<HexRow>();
-        }
-
         public void Fill(byte[] bytes)
         {
             List = new List<HexRow>();

@@ -191,12 +191,11 @@ namespace Tremol
         }
 
         /// <summary>
-        /// Sends a command. With streamed set, its answer frames are left for GetResponse.
+        /// Sends a command whose answer frames the caller reads with GetResponse.
         /// </summary>
         public void SendCommand(bool streamed, string command)
         {
             port.Write(command + "\r\n");
-            if (!streamed) GetResponse();
         }
 
         public string[] SendCommandGetArray(string command)
