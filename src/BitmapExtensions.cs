@@ -53,6 +53,7 @@ namespace FMReaderRO
                 attributes.SetThreshold(0.8f);
                 g.DrawImage(bmp, new Rectangle(0, 0, bmp.Width, bmp.Height), 0, 0, bmp.Width, bmp.Height,
                    GraphicsUnit.Pixel, attributes);
+                attributes.Dispose();
                 g.Dispose();
             }
             return m_bitmap;
@@ -79,6 +80,7 @@ namespace FMReaderRO
                 attributes.SetThreshold(Threshold);
                 g.DrawImage(bmp, new Rectangle(0, 0, bmp.Width, bmp.Height), 0, 0, bmp.Width, bmp.Height,
                    GraphicsUnit.Pixel, attributes);
+                attributes.Dispose();
                 g.Dispose();
             }
             return m_bitmap;

@@ -95,8 +95,8 @@ namespace FMReaderRO
                                     Settings.Default.isWorkingOnSerial = true;
                                     break;
                                 case "-baud":
-                                    // A baud rate not in bauds stores -1. An index the combo box
-                                    // rejects falls back to the highest baud rate below.
+                                    // A baud rate not in bauds stores -1. It, like an index the
+                                    // combo box rejects, falls back to the highest baud rate below.
                                     Settings.Default.baudIdx = Array.IndexOf(bauds, data);
                                     Settings.Default.isWorkingOnSerial = true;
                                     break;
@@ -152,7 +152,8 @@ namespace FMReaderRO
             }
 
             try { cbPort.Text = Settings.Default.port; } catch { }
-            try { cbBaud.SelectedIndex = Settings.Default.baudIdx; } catch { cbBaud.SelectedIndex = bauds.Length - 1; }
+            try { cbBaud.SelectedIndex = Settings.Default.baudIdx; } catch { }
+            if (cbBaud.SelectedIndex < 0) cbBaud.SelectedIndex = bauds.Length - 1;
             tbIp.Text = Settings.Default.ip;
             tbTcpPort.Text = Settings.Default.tcpport;
             tbZfpPass.Text = Settings.Default.zfppass;
@@ -881,7 +882,7 @@ namespace FMReaderRO
                     catch { }
                 }
 
-                rtb2.AppendText(s);
+                if (!string.IsNullOrEmpty(content)) rtb2.AppendText(s);
                 if (Logo == null)
                     Logo = DumpItem.ConvertToBitmap(RomanianLabels.LOGO);
                 AppendLogo(rtb2, Logo, FM);
@@ -1020,7 +1021,7 @@ namespace FMReaderRO
                     {
                         using (StreamWriter sw = new StreamWriter(save.FileName, false, Program.Windows1250Encoding))
                         {
-                            var c = (List<DumpItem>)((DataGridView)tab.SelectedTab.Controls[0]).DataSource;
+                            var c = (List<DumpItem>)((BindingSource)((DataGridView)tab.SelectedTab.Controls[0]).DataSource).DataSource;
                             for (int i = 0; i < c.Count; i++)
                             {
                                 var item = c[i];
@@ -1677,8 +1678,10 @@ namespace FMReaderRO
                             recBytez = new byte[totalBytes - BSHA.Length];
                             int readTotalBytes = 0;
                             // The loop polls Available and asks each Read only for what has
-                            // arrived, capped at what is still missing. The loop has no timeout of
-                            // its own: it ends when the body is complete or when a read throws.
+                            // arrived, capped at what is still missing. It ends when the body is
+                            // complete, and fails with a timeout when nothing arrives for
+                            // ReadTimeout milliseconds.
+                            DateTime lastRead = DateTime.Now;
                             while (readTotalBytes < recBytez.Length)
                             {
                                 if (ecr.port.Available > 0)
@@ -1686,7 +1689,10 @@ namespace FMReaderRO
                                     int readBytes = ecr.port.Available;
                                     if (readBytes > recBytez.Length - readTotalBytes) readBytes = recBytez.Length - readTotalBytes;
                                     readTotalBytes += ecr.port.Read(recBytez, readTotalBytes, readBytes);
+                                    lastRead = DateTime.Now;
                                 }
+                                else if ((DateTime.Now - lastRead).TotalMilliseconds > ecr.port.ReadTimeout)
+                                    throw new FPException(FPLibError.Timeout);
                                 else Thread.Sleep(10);
                             }
                             // The hash follows the body directly. Each ReadByte blocks under the
@@ -1702,11 +1708,13 @@ namespace FMReaderRO
                         }
                         catch (FPException ex)
                         {
-                            // Device error code 4 skips this report and moves the start of the
-                            // combined range up by one. Every other device error aborts the whole
-                            // download.
+                            // Device error code 4 skips this report; a report missing at the start
+                            // of the range moves the start of the combined range up by one. Every
+                            // other device error aborts the whole download.
                             if (ex.ErrorCode == 4)
-                                start++;
+                            {
+                                if (i == start) start++;
+                            }
                             else 
                                 throw;
                         }
@@ -1728,6 +1736,7 @@ namespace FMReaderRO
                         int totalBytes2 = int.Parse(info2[2]);
                         recBytez = new byte[totalBytes2 - BSHA.Length];
                         int readTotalBytes2 = 0;
+                        DateTime lastRead2 = DateTime.Now;
                         while (readTotalBytes2 < recBytez.Length)
                         {
                             if (ecr.port.Available > 0)
@@ -1735,7 +1744,10 @@ namespace FMReaderRO
                                 int readBytes = ecr.port.Available;
                                 if (readBytes > recBytez.Length - readTotalBytes2) readBytes = recBytez.Length - readTotalBytes2;
                                 readTotalBytes2 += ecr.port.Read(recBytez, readTotalBytes2, readBytes);
+                                lastRead2 = DateTime.Now;
                             }
+                            else if ((DateTime.Now - lastRead2).TotalMilliseconds > ecr.port.ReadTimeout)
+                                throw new FPException(FPLibError.Timeout);
                             else Thread.Sleep(10);
                         }
                         for (int j = 0; j < BSHA.Length; j++) BSHA[j] = (byte)ecr.port.ReadByte();
@@ -2223,6 +2235,7 @@ namespace FMReaderRO
         /// </summary>
         private void FormMain_FormClosing(object sender, FormClosingEventArgs e)
         {
+            bool translate = Settings.Default.Translate;
             try
             {
                 Settings.Default.port = cbPort.Text;
@@ -2237,7 +2250,7 @@ namespace FMReaderRO
 
             try
             {
-                if (Settings.Default.Translate) Translator.SaveToTranslate("to_translate.txt", Program.Windows1250Encoding);
+                if (translate) Translator.SaveToTranslate("to_translate.txt", Program.Windows1250Encoding);
             }
             catch { }
         }

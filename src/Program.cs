@@ -106,7 +106,8 @@ namespace FMReaderRO
                     procStartInfo.Verb = "runas";
 
                     proc.StartInfo = procStartInfo;
-                    proc.Start();
+                    // Declining the elevation prompt makes Start throw; the instance then just exits.
+                    try { proc.Start(); } catch (System.ComponentModel.Win32Exception) { }
                 }
                 else
                 {

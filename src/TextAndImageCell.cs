@@ -16,7 +16,8 @@ namespace FMReaderRO
             {
                 img = (Image)value;
                 // Grows the row to fit the image: a 40 px image gives a 46 px row.
-                DataGridView.Rows[rowIndex].Height = img.Height + 6;
+                if (DataGridView.Rows[rowIndex].Height < img.Height + 6)
+                    DataGridView.Rows[rowIndex].Height = img.Height + 6;
                 value = "";
                 formattedValue = "";
             }

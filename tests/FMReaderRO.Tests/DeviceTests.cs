@@ -1,6 +1,10 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
 using System.Windows.Forms;
 using FMReaderRO.Properties;
 using Xunit;
@@ -124,7 +128,7 @@ namespace FMReaderRO.Tests
         [InlineData("1", Z1 + "|" + Z2, "11.2026", "000000", 3, "Wrong password!", "")]
         [InlineData("1", Z1 + "|" + Z9, "11.2026", "123456", 4, "Invalid range", "")]
         [InlineData("1", Z1 + "|" + Z2, "01.2027", "123456", 2, "No Z report for 010127!", "")]
-        [InlineData("1", Z2 + "|" + Z4, "11.2026", "123456", 0, "", "A4200_4000123456_0003_0004.p7b A4203_4000123456_0002.p7b A4203_4000123456_0004.p7b")]
+        [InlineData("1", Z2 + "|" + Z4, "11.2026", "123456", 0, "", "A4200_4000123456_0002_0004.p7b A4203_4000123456_0002.p7b A4203_4000123456_0004.p7b")]
         public void SilentDownloadExitCodes(string fiscalized, string reports, string month, string pass, int expected, string message, string files)
         {
             var dir = Ui.TempDir();
@@ -142,6 +146,42 @@ namespace FMReaderRO.Tests
             Assert.Equal(expected, code);
             Assert.Contains(message, output.ToString());
             Assert.Equal(files, string.Join(" ", Files(dir)));
+        }
+
+        [Fact]
+        public void SilentDownloadGivesUpWhenTheDeviceStopsInTheMiddleOfAnArchive()
+        {
+            var dir = Ui.TempDir();
+            var output = new StringWriter();
+            var console = Console.Out;
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            // A device that announces a 100-byte archive for report 1 and sends only its first bytes.
+            new Thread(() =>
+            {
+                using (var client = listener.AcceptTcpClient())
+                {
+                    var stream = client.GetStream();
+                    var reader = new StreamReader(stream, Encoding.ASCII);
+                    string command;
+                    while ((command = reader.ReadLine()) != null)
+                    {
+                        var c = command.Split(';')[0];
+                        var answer = c == "S" ? "1" : c == "F" ? "4000123456" : c.StartsWith("Z") ? c + ";0001" : c == "|JY" ? "J;0001;100\n<?xml" : "OK";
+                        var bytes = Encoding.ASCII.GetBytes("\x06" + answer + "\n");
+                        stream.Write(bytes, 0, bytes.Length);
+                    }
+                }
+            }) { IsBackground = true }.Start();
+            int code = -1, timeout = Settings.Default.timeout;
+            Settings.Default.timeout = 1;
+            Console.SetOut(output);
+            Program.ErrorCode = Program.ExitCode.UnknownError;
+            try { Ui.Run(() => code = Ui.Main("-month=11.2026", "-folder=" + dir, "-ip=127.0.0.1", "-port=" + ((IPEndPoint)listener.LocalEndpoint).Port, "-pass=123456", "-noui")); }
+            finally { Console.SetOut(console); listener.Stop(); Settings.Default.timeout = timeout; }
+            Assert.Equal(99, code);
+            Assert.Contains("No answer from the fiscal device!", output.ToString());
+            Assert.Empty(Files(dir));
         }
     }
 }
