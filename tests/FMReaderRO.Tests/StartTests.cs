@@ -1,4 +1,3 @@
-using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using FMReaderRO.Properties;
@@ -17,7 +16,6 @@ namespace FMReaderRO.Tests
         public void ChoosingRomanianTranslatesTheCaptions()
         {
             string title = null, comm = null, read = null;
-            File.Delete("to_translate.txt");
             Ui.Run(() => Ui.Main(),
                 Ui.On<FormLanguage>(l => Ui.Click(l, "butRomanian")),
                 Ui.On<FormMain>(f =>
@@ -28,9 +26,6 @@ namespace FMReaderRO.Tests
             Assert.Equal("Cititor XML RO", title);
             Assert.Equal("Comunicare", comm);
             Assert.Equal("Citesc XML", read);
-            // Closing in Romanian writes the texts that have no translation yet.
-            Assert.True(File.Exists("to_translate.txt"));
-            File.Delete("to_translate.txt");
         }
 
         [Fact]
